@@ -1,0 +1,60 @@
+/// <summary>
+/// Targeting and placement values for ads; their order sets the underlying integer values.
+/// </summary>
+public enum AdGender
+{
+	UNKNOWN, 
+	MALE, 
+	FEMALE,
+}
+
+public enum AdMonth
+{
+	JANUARY,
+	FEBRUARY,
+	MARCH,
+	APRIL,
+	MAY,
+	JUNE,
+	JULY,
+	AUGUST,
+	SEPTEMBER,
+	OCTOBER,
+	NOVEMBER,
+	DECEMBER
+}
+
+public enum AdOrientation
+{
+	HORIZONTAL,
+	VERTICAL
+}
+
+public enum AdSize
+{
+	BANNER,
+	IAB_MRECT,	
+	IAB_BANNER,
+	IAB_LEADERBOARD,
+	SMART_BANNER
+}
+
+public enum AdVerticalPosition
+{
+	CENTER_VERTICAL,
+	TOP,
+	BOTTOM
+}
+
+public enum AdHorizontalPosition
+{
+	CENTER_HORIZONTAL,	
+	LEFT,
+	RIGHT
+}
+
+public enum AdMockupStyle
+{
+	DARK,
+	LIGHT
+}
