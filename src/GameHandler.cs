@@ -17,6 +17,7 @@ public class GameHandler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        replay();
             }
 
 

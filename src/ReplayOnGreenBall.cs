@@ -54,6 +54,7 @@ public class ReplayOnGreenBall : MonoBehaviour {
            
             // GetInt here has no default, so a missing key reads as 0 and becomes -1.
             PlayerPrefs.SetInt("greenBallCoutKey",PlayerPrefs.GetInt("greenBallCoutKey")-1);
+            GreenBallCount.greenBallScore--;
             // Resets the drop allowance to 10 and restarts its timer for the continued run.
             Drop.drop = 10;
             Drop.isTimer = true;
