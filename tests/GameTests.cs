@@ -28,6 +28,8 @@ public class GameTests {
         }
     }
 
+    static GameController Spawner() => Engine.Find("Spawner").GetComponent<GameController>();
+
     static string TextOf(string name) => Engine.Find(name).GetComponent<Text>().text;
 
     static GameObject[] Balls(string tag) => Engine.Active.Where(o => o.tag == tag).ToArray();
@@ -44,9 +46,7 @@ public class GameTests {
     /// <summary>
     /// Puts a ball made from the spawner's prefab on the basket, and lets it be caught.
     /// </summary>
-    static void CatchOne(string tag) {
-        GameController controller = Engine.Find("Spawner").GetComponent<GameController>();
-        GameObject prefab = tag == "redBall" ? controller.redBall : tag == "greenBall" ? controller.greenBall : controller.ball;
+    static void CatchOne(GameObject prefab) {
         Object.Instantiate(prefab, Engine.Find("Basket").transform.position, Quaternion.identity);
         Play("wait 0.02");
     }
@@ -108,7 +108,7 @@ public class GameTests {
     [Fact]
     public void GravityStepsUpWithPlayTime() {
         Play("tap Play", "wait 0.02");
-        GameController controller = Engine.Find("Spawner").GetComponent<GameController>();
+        GameController controller = Spawner();
         controller.time = 100;
         Play("wait 0.02");
         Assert.Equal(new[] { 2.5f, 2.5f, 5f }, new[] { controller.ball, controller.redBall, controller.greenBall }.Select(b => b.GetComponent<Rigidbody2D>().gravityScale));
@@ -124,7 +124,7 @@ public class GameTests {
         Play("move Basket " + At(ball), "wait 1.44");
         Assert.Equal("  Caught:1", TextOf("ScoreText"));
         Assert.DoesNotContain(ball, Engine.Active);
-        CatchOne("redBall");
+        CatchOne(Spawner().redBall);
         Assert.Equal("  Caught:2", TextOf("ScoreText"));
         Assert.Equal(15, Drop.drop);
         Engine.Find("Basket").SetActive(false);
@@ -134,7 +134,7 @@ public class GameTests {
     [Fact]
     public void ACaughtGreenBallIsASavedToken() {
         Play("tap Play", "wait 0.02");
-        CatchOne("greenBall");
+        CatchOne(Spawner().greenBall);
         Assert.Equal(1, PlayerPrefs.GetInt("greenBallCoutKey"));
     }
 
@@ -165,7 +165,7 @@ public class GameTests {
         Assert.Equal("", TextOf("Logo"));
         Assert.NotNull(Engine.Find("Pause"));
         // The spent token stays spent when the next green ball is caught.
-        CatchOne("greenBall");
+        CatchOne(Spawner().greenBall);
         Assert.Equal(1, PlayerPrefs.GetInt("greenBallCoutKey"));
     }
 

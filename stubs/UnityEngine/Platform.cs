@@ -41,7 +41,7 @@ namespace UnityEngine {
     }
 
     public static class Application {
-        static string dataPath = Path.GetFullPath("data");
+        internal static string dataPath = Path.GetFullPath("data");
 
         /// <summary>
         /// data/ under the current folder unless the host sets another; made when first asked for.
@@ -79,8 +79,8 @@ namespace UnityEngine {
 
         static Dictionary<string, int> stored {
             get {
-                if (loadedFrom != file) {
-                    loadedFrom = file;
+                if (loadedFrom != Application.dataPath) {
+                    loadedFrom = Application.dataPath;
                     values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
                 }
                 return values;
