@@ -78,7 +78,7 @@ public class GameTests {
         Assert.Equal(1, PlayerPrefs.GetInt("greenBallCoutKey"));
         string png = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
         Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(png).Take(4));
-        Assert.Contains("startActivity: android.content.Intent setAction(ACTION_SEND) putExtra(EXTRA_STREAM, android.net.Uri.parse(file://" + png + ")) setType(image/jpeg)", output.ToString());
+        Assert.Contains("startActivity: android.content.Intent setAction(ACTION_SEND) putExtra(EXTRA_STREAM, android.net.Uri.parse(file://" + png + ")) setType(image/png)", output.ToString());
         Assert.NotNull(Engine.Find("ShareSt"));
         Assert.Null(Engine.Find("ShareScreen"));
     }
@@ -182,7 +182,8 @@ public class GameTests {
         Play("tap Share");
         Assert.NotEmpty(Directory.GetFiles(Application.persistentDataPath, "*.png"));
         // Once by the touch path and once by the mouse path.
-        Assert.Equal(2, Regex.Matches(output.ToString(), "startActivity: android.content.Intent").Count);
+        Assert.Equal(2, Regex.Matches(output.ToString(), "startActivity: android.content.Intent.*setType\\(image/png\\)").Count);
+        Assert.True(Engine.Find("Share").GetComponent<GUITexture>().enabled);
     }
 
     [Fact]

@@ -25,10 +25,12 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// The object goes at the end of the frame.
+        /// A GameObject goes at the end of the frame; a texture holds nothing to free here.
         /// </summary>
         public static void Destroy(Object obj) {
-            Engine.Destroy((GameObject)obj);
+            if (obj is GameObject) {
+                Engine.Destroy((GameObject)obj);
+            }
         }
     }
 
