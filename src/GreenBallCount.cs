@@ -43,6 +43,6 @@ public class GreenBallCount : MonoBehaviour {
 	{
 		// Written on every catch; no Save call is made here, so the disk write happens whenever
 		// PlayerPrefs next saves.
-		PlayerPrefs.SetInt("greenBallCoutKey",greenBallScore);
+		PlayerPrefs.SetInt(greenBallCoutKey,greenBallScore);
 	}
 }

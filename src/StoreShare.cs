@@ -89,7 +89,7 @@ public class StoreShare : MonoBehaviour {
                     // Random.Range with int bounds excludes the upper bound, so index stays within
                     // 0 to 3.
                     int index = Random.Range(0, videos.Length);
-                    Application.OpenURL(videos[index].ToString());
+                    Application.OpenURL(videos[index]);
                 }
 
                 
