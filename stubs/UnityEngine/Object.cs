@@ -28,8 +28,8 @@ namespace UnityEngine {
         /// A GameObject goes at the end of the frame; a texture holds nothing to free here.
         /// </summary>
         public static void Destroy(Object obj) {
-            if (obj is GameObject) {
-                Engine.Destroy((GameObject)obj);
+            if (obj is GameObject gameObject) {
+                Engine.Destroy(gameObject);
             }
         }
     }
